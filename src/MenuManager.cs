@@ -653,7 +653,7 @@ public class MenuManager : MonoBehaviour
         if (mode == 2)
         {
             mode++;
-            modeText.text = "3 goal"; 
+            modeText.text = "3 goals";
         }
         else
         if (mode == 3)

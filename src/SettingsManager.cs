@@ -23,6 +23,11 @@ public class SettingsManager : MonoBehaviour
 
     public SettingsPanel settingsPanel;
 
+    void Start()
+    {
+        SettingWarmUp();
+    }
+
     /// <summary>
     /// Sound and Music show as on unless stored as exactly 0.
     /// </summary>
