@@ -1334,7 +1334,9 @@ public class MenuManager : MonoBehaviour
 		}
 
 		if (PlayerPrefs.GetInt ("AutoGas",0) == 0) {
-
+			settingsPanel.autoGas.isOn = false;
+		} else {
+			settingsPanel.autoGas.isOn = true;
 		}
 }
 

@@ -253,6 +253,9 @@ public class MenuTests : SceneTest
         Assert.Equal((false, true, 2), (s.control1.isOn, s.control2.isOn, Pref("Control")));
         Click("MenuManager", "AutoGas", "true");
         Assert.Equal(1, Pref("AutoGas"));
+        Click("MenuManager", "BackToMain");
+        Click("MenuManager", "ToSettings");
+        Assert.True(s.autoGas.isOn);
     }
 
     [Fact]
