@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Reads and writes the PlayerPrefs keys Sound, Music, Quality, Control and AutoGas. When a key is
-/// unset, each read here defaults to 1.
+/// unset, each read here defaults to 1, AutoGas to 0.
 /// </summary>
 public class SettingsManager : MonoBehaviour 
 {
@@ -69,6 +69,11 @@ public class SettingsManager : MonoBehaviour
             settingsPanel.control1.isOn = false;
             settingsPanel.control2.isOn = true;
         }
+
+        if (PlayerPrefs.GetInt("AutoGas", 0) == 0)
+            settingsPanel.autoGas.isOn = false;
+        else
+            settingsPanel.autoGas.isOn = true;
 
 
     }
