@@ -475,9 +475,9 @@ public class MenuManager : MonoBehaviour
 				flag.SetActive (false);
 			}
 		}
-        // This block counts tournament wins rather than simple wins, and it marks the hint as seen
-        // as soon as it is shown.
-        if (tournamentWins % 3 == 0 && (tournamentWins != 0 && tournamentWins < 25) && PlayerPrefs.GetInt("NewCar", 0) == 0)
+        // Cars unlock by simple wins, as in Start; this block marks the hint as seen as soon as it
+        // is shown.
+        if (simpleWins % 3 == 0 && (simpleWins != 0 && simpleWins < 25) && PlayerPrefs.GetInt("NewCar", 0) == 0)
         {
             newCarInstr.SetActive(true);
             PlayerPrefs.SetInt("NewCar", 1);
@@ -486,7 +486,7 @@ public class MenuManager : MonoBehaviour
         {
             newCarInstr.SetActive(false);
         }
-        if (tournamentWins % 3 == 1)
+        if (simpleWins % 3 == 1)
         {
             PlayerPrefs.SetInt("NewCar", 0);
         }
@@ -726,8 +726,8 @@ public class MenuManager : MonoBehaviour
 		// menu use the clamped value.
 		if (unlockedMaps > 3)
 			unlockedMaps = 3;
-		// The upper bound is excluded, so with 3 the map is 0, 1 or 2, and with 0 it is always 0.
-		int mapNum = Random.Range (0, unlockedMaps);
+		// The upper bound is excluded, so the + 1 keeps the highest open map in the draw.
+		int mapNum = Random.Range (0, unlockedMaps + 1);
 		currentMap = mapNum;
 		maps [currentMap].SetActive (true);
 		maps [currentMap].transform.FindChild ("Panel").gameObject.SetActive (false);
@@ -842,6 +842,8 @@ public class MenuManager : MonoBehaviour
 	public void ForfeitTournament()
 	{
 		PlayerPrefs.SetInt ("Round", 0);
+		// The next bracket draws from every team again, or the taken flags would run out.
+		numerbBool = new bool[numerbBool.Length];
 		BackToMain ();
 	}
 

@@ -320,6 +320,11 @@ public class PracticeManager : MonoBehaviour
         Destroy(player);
         GameObject temp = Instantiate(playerCarsPrefab[playerCar], spawnPos.position, spawnPos.rotation) as GameObject;
         playerRigidbody = temp.GetComponent<Rigidbody>();
+        // The new car comes from the prefab, so the control mode set in Awake is set again.
+        if (playerCar == 8)
+            temp.GetComponent<RTCTankController>().useAccelerometerForSteer = PlayerPrefs.GetInt("Control", 1) != 1;
+        else
+            temp.GetComponent<RCCCarControllerV2>().useAccelerometerForSteer = PlayerPrefs.GetInt("Control", 1) != 1;
         animationisOn = false;
 
         this.player = temp;

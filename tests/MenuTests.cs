@@ -201,6 +201,17 @@ public class MenuTests : SceneTest
         Assert.Equal(0, Pref("Round"));
         Assert.True(Menu.mainPanel.activeSelf);
         Assert.DoesNotContain(Menu.flagPos, f => f.activeSelf);
+        // Four brackets forfeited in one menu: the draw must not run out of free teams.
+        var brackets = System.Threading.Tasks.Task.Run(() =>
+        {
+            for (int i = 0; i < 4; i++)
+            {
+                Click("MenuManager", "SwitchStatus", "8");
+                Click("MenuManager", "SelectTeam", "0");
+                Click("MenuManager", "ForfeitTournament");
+            }
+        });
+        Assert.True(brackets.Wait(5000));
     }
 
     [Fact]

@@ -30,6 +30,7 @@ public class PracticeTests : SceneTest
     [Fact]
     public void P2_ShotIntoAGoalZoneScoresAndTheNextBallComes()
     {
+        PlayerPrefs.SetInt("Control", 2);
         Start();
         var ball = Ball;
         var car = Player;
@@ -42,7 +43,7 @@ public class PracticeTests : SceneTest
         Assert.NotNull(Ball);
         FrameLoop.Run(1.1f);
         Assert.True(car == null);
-        Assert.NotNull(Player);
+        Assert.True(Player.GetComponent<RCCCarControllerV2>().useAccelerometerForSteer);
     }
 
     [Fact]
