@@ -21,7 +21,7 @@ public class MenuManager : MonoBehaviour
 	}
 	public SettingsPanel settingsPanel;
     public int[] numbers = new int[8];
-    private bool[] numerbBool = new bool[24];
+    private bool[] takenTeams = new bool[24];
     private int opponents = 1;
     private int mode = 3;
 	private int currentMap = 1;
@@ -162,7 +162,7 @@ public class MenuManager : MonoBehaviour
 		unlockedMaps = tournamentWins;
 
 		selectedCountry = flags [selectedTeam];
-		numerbBool [selectedTeam] = true;
+		takenTeams [selectedTeam] = true;
 
         opponent = PlayerPrefs.GetInt("Opponent");
         currentOpponent = flags[opponent];
@@ -843,7 +843,7 @@ public class MenuManager : MonoBehaviour
 	{
 		PlayerPrefs.SetInt ("Round", 0);
 		// The next bracket draws from every team again, or the taken flags would run out.
-		numerbBool = new bool[numerbBool.Length];
+		takenTeams = new bool[takenTeams.Length];
 		BackToMain ();
 	}
 
@@ -864,7 +864,7 @@ public class MenuManager : MonoBehaviour
 		selectedCountry = flags [num];
 		selectedTeam = num;
 		// Marking the chosen team keeps CalculateLadder from drawing it as an opponent.
-		numerbBool [num] = true;
+		takenTeams [num] = true;
 		PlayerPrefs.SetInt ("SelectedTeam", selectedTeam);
 		selectTeamPanel.SetActive (false);
 		StartEuro2016 ();
@@ -934,15 +934,15 @@ public class MenuManager : MonoBehaviour
 		for (int i = 1; i < numbers.Length; i++)
 		{
 			// Random.Range with ints excludes the upper bound, so draws are 1..23 and team 0 is
-			// never picked as an opponent. numerbBool marks taken teams, including the player's,
+			// never picked as an opponent. takenTeams holds every seated team, including the player,
 			// so the seven opponents are distinct and differ from the player.
 			int num = Random.Range(1, 24);
-			while (numerbBool[num] == true)
+			while (takenTeams[num] == true)
 			{
 				num = Random.Range(1, 24);
 			}
 			numbers[i] = num;
-			numerbBool[num] = true;
+			takenTeams[num] = true;
 		}
 		// The seats are saved so the bracket survives the load of the match scene;
 		// CheckChampionship reads them back into numbers.
