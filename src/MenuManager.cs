@@ -184,10 +184,10 @@ public class MenuManager : MonoBehaviour
 			// the saved "Team2".."Team8" keys, which the bracket code indexes into.
 			if (PlayerPrefs.GetInt ("Win", 0) == 1){
 				CheckChampionship ();
-				SimulateFirstRoundFterWin ();
+				SimulateFirstRoundAfterWin ();
 			} else if (PlayerPrefs.GetInt ("Win", 0) == 2){
 				CheckChampionship ();
-				SimulateAllAfterLoose ();
+				SimulateAllAfterLose ();
 			}
 			mainPanel.SetActive (false);
 			euro2016Panel.SetActive (true);
@@ -198,7 +198,7 @@ public class MenuManager : MonoBehaviour
 				SimulateSecondRoundAfterWin ();
 			} else if (PlayerPrefs.GetInt ("Win", 0) == 2){
 				CheckChampionship ();
-				SimulateAllAfterLoose ();
+				SimulateAllAfterLose ();
 			}
 			mainPanel.SetActive (false);
 			euro2016Panel.SetActive (true);
@@ -209,7 +209,7 @@ public class MenuManager : MonoBehaviour
 				SimulateWinTournament ();
 			} else if (PlayerPrefs.GetInt ("Win", 0) == 2){
 				CheckChampionship ();
-				SimulateAllAfterLoose ();
+				SimulateAllAfterLose ();
 			}
 			mainPanel.SetActive (false);
 			euro2016Panel.SetActive (true);
@@ -974,13 +974,13 @@ public class MenuManager : MonoBehaviour
     }
 
 #endregion
-#region SimulateFirstRoundFterWin
+#region SimulateFirstRoundAfterWin
 
     /// <summary>
     /// Fills the four semi-final slots, flagPos[8..11]. random2 is 2 or 3, random3 4 or 5 and
     /// random4 6 or 7, each naming the simulated winner of one of the other first-round pairs.
     /// </summary>
-    private void SimulateFirstRoundFterWin()
+    private void SimulateFirstRoundAfterWin()
 	{
 		firstLinks.SetActive (true);
 		firstLinksRight.SetActive (true);
@@ -1043,7 +1043,7 @@ public class MenuManager : MonoBehaviour
 		if (random5 == 0) {
 			flagPos [13].SetActive (true);
 			// This branch depends on random3 and random4 already being set by
-			// SimulateFirstRoundFterWin in the same menu load.
+			// SimulateFirstRoundAfterWin in the same menu load.
 			flagPos [13].GetComponent<Image> ().sprite = flags [numbers [random3]];
             currentOpponent = flags[numbers[random3]];
             opponent = numbers[random3];
@@ -1058,7 +1058,7 @@ public class MenuManager : MonoBehaviour
 		PlayerPrefs.SetInt ("Round", 3);
     }
 #endregion
-#region SimalateWinTournament
+#region SimulateWinTournament
     /// <summary>
     /// Runs when the final is won: it counts the title, can unlock a car, shows the champion in
     /// flagPos[14] and resets "Round" to 0 so the next start builds a new bracket.
@@ -1085,13 +1085,13 @@ public class MenuManager : MonoBehaviour
 		CheckLeaderBoard ();
     }
 #endregion
-#region SimulateAllAfterLoose
+#region SimulateAllAfterLose
     /// <summary>
     /// After a loss the rest of the bracket is played out at random from the round where the player
     /// went out, then "Round" returns to 0. flagPos[14] always ends up showing a team other than
     /// the player.
     /// </summary>
-    private void SimulateAllAfterLoose()
+    private void SimulateAllAfterLose()
 	{
 		forfeitButton.SetActive(false);
 		firstLinks.SetActive (true);
@@ -1256,7 +1256,7 @@ public class MenuManager : MonoBehaviour
 			numbers[7] = PlayerPrefs.GetInt("Team8");
 
             opponent = PlayerPrefs.GetInt("Opponent");
-            SimulateFirstRoundFterWin ();
+            SimulateFirstRoundAfterWin ();
 		} else
 		if (PlayerPrefs.GetInt ("Round",0) == 3) {
 			flagPos [0].SetActive (true);
@@ -1284,7 +1284,7 @@ public class MenuManager : MonoBehaviour
 			numbers[7] = PlayerPrefs.GetInt("Team8");
 
             opponent = PlayerPrefs.GetInt("Opponent");
-            SimulateFirstRoundFterWin ();
+            SimulateFirstRoundAfterWin ();
 			SimulateSecondRoundAfterWin ();
 		}
 	}
