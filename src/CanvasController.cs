@@ -319,13 +319,13 @@ public class CanvasController : MonoBehaviour {
 
 		// The enemy car index is drawn from 0 to 3 and redrawn until it differs from the player's
 		// car. All three enemies share that index.
-		int random = Random.Range(0, 4);
+		int enemyCar = Random.Range(0, 4);
 
-		while (random == playerCar)
+		while (enemyCar == playerCar)
 
 		{
 
-			random = Random.Range(0, 4);
+			enemyCar = Random.Range(0, 4);
 
 		}
 
@@ -335,11 +335,11 @@ public class CanvasController : MonoBehaviour {
 
 
 
-		enemy1Prefab = enemyCarsPrefab[random];
+		enemy1Prefab = enemyCarsPrefab[enemyCar];
 
-		enemy2Prefab = enemyCarsPrefab[random];
+		enemy2Prefab = enemyCarsPrefab[enemyCar];
 
-		enemy3Prefab = enemyCarsPrefab[random];
+		enemy3Prefab = enemyCarsPrefab[enemyCar];
 
 
 
@@ -915,12 +915,12 @@ public class CanvasController : MonoBehaviour {
 
 	{
 
-		var r = GameObject.Instantiate(ballPrefab, new Vector3(-66,12,0), Quaternion.identity) as GameObject;
+		var ball = GameObject.Instantiate(ballPrefab, new Vector3(-66,12,0), Quaternion.identity) as GameObject;
 
 		// Int Range excludes the maximum, so the sideways push is -60 to 59 along z.
-		int random = Random.Range(-60, 60);
+		int sidePush = Random.Range(-60, 60);
 
-		r.GetComponent<Rigidbody>().AddForce(new Vector3(0, 0, random));
+		ball.GetComponent<Rigidbody>().AddForce(new Vector3(0, 0, sidePush));
 
 	}
 
@@ -988,9 +988,9 @@ public class CanvasController : MonoBehaviour {
 
 			{
 
-				var enemygoalkeeper = GameObject.Instantiate(enemy1Prefab, enemyTeam1.position, enemyTeam1.rotation) as GameObject;
+				var enemystriker = GameObject.Instantiate(enemy1Prefab, enemyTeam1.position, enemyTeam1.rotation) as GameObject;
 
-				var enemystriker = GameObject.Instantiate(enemy2Prefab, enemyTeam2.position, enemyTeam2.rotation) as GameObject;
+				var enemygoalkeeper = GameObject.Instantiate(enemy2Prefab, enemyTeam2.position, enemyTeam2.rotation) as GameObject;
 
 
 
@@ -1000,9 +1000,9 @@ public class CanvasController : MonoBehaviour {
 
 
 
-				enemygoalkeeper.GetComponent<ForwardAi>().enemystriker = true;
+				enemystriker.GetComponent<ForwardAi>().enemystriker = true;
 
-				enemystriker.GetComponent<ForwardAi>().enemygoalkeeper = true;
+				enemygoalkeeper.GetComponent<ForwardAi>().enemygoalkeeper = true;
 
 
 
@@ -1024,7 +1024,7 @@ public class CanvasController : MonoBehaviour {
 
 
 
-				var myneh = GameObject.Instantiate(mePrefab, myTeam1.position, myTeam1.rotation) as GameObject;
+				var me = GameObject.Instantiate(mePrefab, myTeam1.position, myTeam1.rotation) as GameObject;
 
 				var mygoalkeeper = GameObject.Instantiate(teamMate1Prefab, myTeam2.position, myTeam2.rotation) as GameObject;
 
@@ -1046,7 +1046,7 @@ public class CanvasController : MonoBehaviour {
 
 
 
-				player = myneh;
+				player = me;
 
 			}
 
