@@ -727,8 +727,7 @@ public class MenuManager : MonoBehaviour
 		if (unlockedMaps > 3)
 			unlockedMaps = 3;
 		// The upper bound is excluded, so the + 1 keeps the highest open map in the draw.
-		int mapNum = Random.Range (0, unlockedMaps + 1);
-		currentMap = mapNum;
+		currentMap = Random.Range (0, unlockedMaps + 1);
 		maps [currentMap].SetActive (true);
 		maps [currentMap].transform.FindChild ("Panel").gameObject.SetActive (false);
 	}

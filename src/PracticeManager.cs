@@ -318,16 +318,14 @@ public class PracticeManager : MonoBehaviour
         // Replacing the car clears its speed and damage. Both player and playerRigidbody must
         // point at the new car, or nitro and jump would act on the destroyed one.
         Destroy(player);
-        GameObject temp = Instantiate(playerCarsPrefab[playerCar], spawnPos.position, spawnPos.rotation) as GameObject;
-        playerRigidbody = temp.GetComponent<Rigidbody>();
+        player = Instantiate(playerCarsPrefab[playerCar], spawnPos.position, spawnPos.rotation) as GameObject;
+        playerRigidbody = player.GetComponent<Rigidbody>();
         // The new car comes from the prefab, so the control mode set in Awake is set again.
         if (playerCar == 8)
-            temp.GetComponent<RTCTankController>().useAccelerometerForSteer = PlayerPrefs.GetInt("Control", 1) != 1;
+            player.GetComponent<RTCTankController>().useAccelerometerForSteer = PlayerPrefs.GetInt("Control", 1) != 1;
         else
-            temp.GetComponent<RCCCarControllerV2>().useAccelerometerForSteer = PlayerPrefs.GetInt("Control", 1) != 1;
+            player.GetComponent<RCCCarControllerV2>().useAccelerometerForSteer = PlayerPrefs.GetInt("Control", 1) != 1;
         animationisOn = false;
-
-        this.player = temp;
     }
 
 
